@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class KillFloorScript : MonoBehaviour
+{
+    public GameObject player;
+    Vector3 lastPos;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Follows the player horizontally at its own fixed height, so a fall anywhere reaches it.
+        gameObject.transform.position = new Vector3(player.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
+        if (player.GetComponent<PlayerControls>().IsGrounded())
+        {
+            lastPos = player.transform.position;
+        }
+    }
+
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        // Any trigger entering moves the player back to the last grounded position.
+        player.transform.position = new Vector3(lastPos.x, lastPos.y, lastPos.z);
+    }
+}
