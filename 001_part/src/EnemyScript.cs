@@ -6,10 +6,16 @@ using UnityEngine;
 /// </summary>
 public class EnemyScript : MonoBehaviour
 {
+    /// <summary>
+    /// Set per enemy in the Inspector.
+    /// </summary>
     public int hp;
     public int damage;
     GameObject player;
     float horizontal = 1f;
+    /// <summary>
+    /// Starts facing right, matching the player's default.
+    /// </summary>
     public bool isFacingRight = true;
     private float speed = 8f;
     int counter;

@@ -3,6 +3,10 @@ using UnityEngine;
 public class HitBoxData : MonoBehaviour
 {
 
+    /// <summary>
+    /// The zone starts switched off, out of range and dealing zero damage, so it does nothing until
+    /// these are set.
+    /// </summary>
     public bool active;
     public bool inRange;
     public int damage;

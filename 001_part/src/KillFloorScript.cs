@@ -2,6 +2,9 @@ using UnityEngine;
 
 public class KillFloorScript : MonoBehaviour
 {
+    /// <summary>
+    /// Scene reference, assigned in the Inspector.
+    /// </summary>
     public GameObject player;
     Vector3 lastPos;
     // Start is called before the first frame update

@@ -13,9 +13,15 @@ public class PlayerControls : MonoBehaviour
     private float jumpingPower = 16f;
     public int hp = 100;
     public int mp = 100;
+    /// <summary>
+    /// Player begins facing right; enemies share this default.
+    /// </summary>
     public bool isFacingRight = true;
     public List<GameObject> Attacks = new List<GameObject>();
     int frameCounter = 0;
+    /// <summary>
+    /// Star starts uncollected each time the component loads.
+    /// </summary>
     public bool StarGet=false;
     
 

@@ -6,6 +6,9 @@ using UnityEngine;
 /// </summary>
 public class PunchAttackScript : MonoBehaviour
 {
+    /// <summary>
+    /// Serialized list filled in the Inspector; order gives which box is "one" and "two".
+    /// </summary>
     public List<GameObject> HitBoxes = new List<GameObject>();
     public int BoxState;
 
@@ -22,6 +25,9 @@ public class PunchAttackScript : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// These are called as animation events, so renaming one means updating the clips that call it.
+    /// </summary>
     public void TestPrint()
     {
         Debug.Log("test");

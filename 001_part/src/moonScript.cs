@@ -2,6 +2,9 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 public class moonScript : MonoBehaviour
 {
+    /// <summary>
+    /// Public fields on a MonoBehaviour are serialized, so this image is assigned in the Inspector.
+    /// </summary>
     public GameObject endImage;
     private bool end;
     // Start is called before the first frame update

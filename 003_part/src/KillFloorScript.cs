@@ -1,9 +1,0 @@
-using UnityEngine;
-
-public class KillFloorScript : MonoBehaviour
-{
-    /// <summary>
-    /// Player reference is serialized and assigned in the Inspector.
-    /// </summary>
-    public GameObject player;
-}
