@@ -228,7 +228,7 @@ namespace UnityEngine
                 }
                 foreach (Component c in Engine.All(transform).SelectMany(o => o.components))
                 {
-                    if (c.GetType().GetField(name) is var field && field != null)
+                    if (c.GetType().GetField(name) is { } field)
                     {
                         field.SetValue(c, value);
                         break;
