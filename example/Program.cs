@@ -35,12 +35,17 @@ public static class Level
     {
         GameObject player = GameObject.Find("Player"), enemy = GameObject.Find("Enemy");
         var controls = player.GetComponent<PlayerControls>();
-        var shots = Engine.All().Where(o => o.GetComponent<projectileScript>() != null).Select(o => $"{o.transform.position.x:0.##}");
+        var shots = Shots().Select(o => $"{o.transform.position.x:0.##}");
         return $"scene={SceneManager.GetActiveScene().name} x={player.transform.position.x:0.##} y={player.transform.position.y:0.##}"
             + $" facing={(controls.isFacingRight ? "right" : "left")} anim={player.GetComponent<Animator>().state} hp={controls.hp} mp={controls.mp}"
             + $" star={controls.StarGet} enemy={(enemy ? enemy.GetComponent<EnemyScript>().hp : "gone")} shots={string.Join(",", shots)}"
             + $" end={GameObject.Find("EndImage").GetComponent<Image>().color.a > 0}";
     }
+
+    /// <summary>
+    /// The live projectiles.
+    /// </summary>
+    public static GameObject[] Shots() => Engine.All().Where(o => o.GetComponent<projectileScript>() != null).ToArray();
 
     static GameObject Make(string name, float x, float y, GameObject parent = null, float width = 0, float height = 0, bool trigger = false)
     {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -20,7 +19,7 @@ public class JobTests
     static GameObject Player => GameObject.Find("Player");
     static PlayerControls Controls => Player.GetComponent<PlayerControls>();
     static GameObject Enemy => GameObject.Find("Enemy");
-    static GameObject[] Shots => Engine.All().Where(o => o.GetComponent<projectileScript>() != null).ToArray();
+    static GameObject[] Shots => Level.Shots();
 
     static void Run(int frames, params string[] keys)
     {
