@@ -26,7 +26,10 @@ public class KillFloorScript : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // Any trigger entering moves the player back to the last grounded position.
-        player.transform.position = new Vector3(lastPos.x, lastPos.y, lastPos.z);
+        // Only the player entering moves it back to the last grounded position.
+        if (collision.gameObject == player)
+        {
+            player.transform.position = new Vector3(lastPos.x, lastPos.y, lastPos.z);
+        }
     }
 }

@@ -49,7 +49,6 @@ public class PunchAttackScript : MonoBehaviour
         HitBoxes[1].GetComponent<BoxCollider2D>().enabled = true;
         BoxState = 2;
         Debug.Log("two on");
-        Debug.Break();
     }
 
     public void HitBoxTwoOff()

@@ -167,13 +167,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-
-        /// <summary>
-        /// Pauses only the editor, so it does nothing here.
-        /// </summary>
-        public static void Break()
-        {
-        }
     }
 
     public static class Application
