@@ -38,7 +38,6 @@ public class moonScript : MonoBehaviour
     }
     public void LoadNextScene()
     {
-        int num = SceneManager.GetActiveScene().buildIndex;
         // Loads the next scene in build order, so levels must follow each other there.
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
     }
