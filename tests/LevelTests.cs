@@ -9,12 +9,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, on the level as the example lays it out, then the rules the
-/// jobs rest on.
+/// One test for each thing the game does for a player, on the level as the example lays it out, then
+/// the rules those rest on.
 /// </summary>
-public class JobTests
+public class LevelTests
 {
-    public JobTests() => Level.Boot();
+    public LevelTests() => Level.Boot();
 
     static GameObject Player => GameObject.Find("Player");
     static PlayerControls Controls => Player.GetComponent<PlayerControls>();
